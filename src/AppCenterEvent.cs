@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class AppCenterEvent : MonoBehaviour {
+
+	void Start () {
+	
+	}
+		
+	void Update () {
+	    
+	}
+}

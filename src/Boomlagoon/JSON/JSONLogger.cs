@@ -1,0 +1,20 @@
+/*
+ * Sends the JSON parser's log and error messages to the Unity console.
+ */
+using UnityEngine;
+
+namespace Boomlagoon.JSON
+{
+    internal static class JSONLogger
+    {
+        public static void Log(string str)
+        {
+            Debug.Log(str);
+        }
+
+        public static void Error(string str)
+        {
+            Debug.LogError(str);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace Branono
+{
+    public class DeviceInfos : DeviceInfosAndroid
+	{
+		public DeviceInfos ()
+		{
+		}
+	}
+}

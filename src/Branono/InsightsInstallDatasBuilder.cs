@@ -1,0 +1,18 @@
+namespace Branono
+{
+    public class InsightsInstallDatasBuilder
+    {
+        public InsightsInstallDatasBuilder()
+        {
+
+        }
+
+        public static Boomlagoon.JSON.JSONObject Build(string utm)
+        {
+            return new Boomlagoon.JSON.JSONObject
+            {
+                {"source", utm}
+            };
+        }
+    }
+}

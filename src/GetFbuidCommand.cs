@@ -1,0 +1,26 @@
+using Branono;
+using Branono.Services;
+using strange.extensions.command.impl;
+using strange.extensions.dispatcher.api;
+using UnityEngine;
+
+public class GetFbuidCommand : EventCommand
+{
+	//*******************************
+	//*****     VARIABLES       *****
+	//*******************************
+
+	[Inject]
+	public IUser user { get; set; }
+
+	//*******************************
+	//*****      METHODS        *****
+	//*******************************
+
+	public override void Execute()
+	{
+		dispatcher.Dispatch (UserEvent.REFRESH_FBUID, user.Fbuid);
+	}
+
+
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+namespace Navigation
+{
+    public class NavigationPopup : MonoBehaviour
+    {
+        protected UISprite background;
+        
+        private void Awake()
+        {
+            background = GetComponent<UISprite>();
+            background.color = NavigationConfig.Instance.PopupColor;
+        }
+    }
+}
