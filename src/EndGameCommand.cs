@@ -4,7 +4,6 @@ using strange.extensions.command.impl;
 using strange.extensions.dispatcher.api;
 using System;
 using UnityEngine;
-using Rank;
 using Boomlagoon.JSON;
 
 public class EndGameCommand : EventCommand

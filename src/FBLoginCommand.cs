@@ -1,7 +1,6 @@
 using Branono;
 using Branono.Services;
 using Boomlagoon.JSON;
-using Facebook.MiniJSON;
 using strange.extensions.command.impl;
 using strange.extensions.dispatcher.api;
 using UnityEngine;

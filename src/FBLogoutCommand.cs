@@ -1,6 +1,5 @@
 using Branono;
 using Branono.Services;
-using Facebook.MiniJSON;
 using strange.extensions.command.impl;
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using Branono.Services;
 using Branono;
-using Facebook.MiniJSON;
 using strange.extensions.command.impl;
 using UnityEngine;
 using Boomlagoon.JSON;

@@ -1,11 +1,9 @@
 using Branono;
 using Boomlagoon.JSON;
-using Rank;
 using Branono.Services;
 using strange.extensions.command.impl;
 using System.Collections.Generic;
 using UnityEngine;
-using Facebook.MiniJSON;
 
 public class ParseRankingResultCommand: EventCommand
 {

@@ -1,6 +1,5 @@
 using Branono;
 using strange.extensions.command.impl;
-using Facebook.MiniJSON;
 using Branono.Services;
 using strange.extensions.dispatcher.api;
 using UnityEngine;

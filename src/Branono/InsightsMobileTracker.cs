@@ -110,6 +110,8 @@ namespace Branono
         {
             // Nothing to do : events are saved in file
         }
+
+        public string Name { get; set; }
         #endregion
 	}
 }

@@ -149,7 +149,7 @@ namespace Branono.Services
             }
 
             request.Parameters["token"] = this.Token;
-            Services.IHttpService loader = new HttpRequestLoaderMobile();
+            IHttpService loader = new HttpRequestLoaderMobile();
             loader.Go = this.ComponentGameObject as GameObject;
             loader.Send(request, this);
             Debug.Log("Request Sent");

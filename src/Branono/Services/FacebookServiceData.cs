@@ -61,7 +61,7 @@ namespace Branono.Services
 			
 		}
 		
-		public FacebookApiData(string query, HttpMethod method, FacebookDelegate callback, Dictionary<string,string> formData)
+		public FacebookApiData(string query, Facebook.HttpMethod method, FacebookDelegate callback, Dictionary<string,string> formData = null)
 		{
 			Query = query;
 			Method = method;
@@ -70,7 +70,7 @@ namespace Branono.Services
 		}
 		
 		public string Query { get; set; }
-		public HttpMethod Method { get; set; }
+		public Facebook.HttpMethod Method { get; set; }
 		public FacebookDelegate Callback { get; set; }
 		public Dictionary<string,string> FormData { get; set; }
 		
@@ -182,7 +182,7 @@ namespace Branono.Services
 			}
 			
 			Callback = callback;
-			Method = HttpMethod.POST;
+			Method = Facebook.HttpMethod.POST;
 		}
 	}
 

@@ -70,7 +70,7 @@ namespace Branono.Services
 			Application.ExternalCall(
 				"facebook.api",
 				data.Query,
-				(data.Method == HttpMethod.GET) ? "GET" : "POST",
+				(data.Method == Facebook.HttpMethod.GET) ? "GET" : "POST",
 				data.FormDataJson.ToString(),
 				(this.ComponentGameObject as GameObject).name, 
 				"ApiCallback",

@@ -1,0 +1,12 @@
+/*
+ * The cloud service's environments; each has its own host (see CloudServiceBase.RequestBaseUrl).
+ */
+namespace Branono.Services
+{
+    public enum CloudArch
+    {
+        DEV,
+        PREPROD,
+        PROD
+    }
+}
