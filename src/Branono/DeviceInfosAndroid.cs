@@ -37,6 +37,7 @@ namespace Branono
                     DeviceConnectionType = ConnectionType.NONE;
                     break;
             }
+            UpdateReachabilityStatus();
         }
 
         private void UpdateReachabilityStatus()

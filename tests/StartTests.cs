@@ -1,0 +1,33 @@
+using System.Linq;
+using Xunit;
+
+namespace Tests
+{
+	public class StartTests
+	{
+		[Fact]
+		public void BootShowsSplashAppliesRemoteConfigAndReachesTheBackend()
+		{
+			using (Game game = new Game())
+			{
+				Assert.Equal("SplashView", game.View);
+				Assert.Equal("Quatelio", game.Label("SplashView(Clone)/Title"));
+				Assert.Null(game.BottomPopup);
+				Assert.Equal("quatelio", NavigationConfig.Instance.FacebookNamespace);
+				Assert.Equal("900000001", NavigationConfig.Instance.IosAppID);
+				Assert.Contains(Server.BackendServer.Requests, r => r.StartsWith("GET /appcenter/config/GET"));
+				Assert.Contains(Server.BackendServer.Requests, r => r.StartsWith("POST /insights"));
+
+				game.Click("BtnPlay");
+				Assert.Equal("StartView", game.View);
+				Assert.Equal("Set a new score", game.Label("Title"));
+				Assert.Equal("FacebookConnect", game.BottomPopup);
+
+				game.Click("BtnFbLogin");
+				Assert.Equal("RankingView", game.BottomPopup);
+				Assert.Contains(Server.BackendServer.Requests, r => r.StartsWith("GET /appcenter/ranking/GET"));
+				Assert.Empty(UnityEngine.EngineHost.Exceptions);
+			}
+		}
+	}
+}
