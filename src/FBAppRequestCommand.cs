@@ -87,9 +87,8 @@ public class FBAppRequestCommand : EventCommand
                             userIds.Add(id);
                         }
 
-                        // For example, if the first list already gives 50 ids, the loop over
-                        // invitable friends stops after adding one more, because the check comes
-                        // after the add.
+                        // The invitable friends' loop checks before it adds, so a first list of
+                        // 50 ids leaves no room for them.
                         if (userIds.Count >= 50) break;
                     }
                 }
@@ -120,6 +119,8 @@ public class FBAppRequestCommand : EventCommand
                 {
                     foreach (JSONValue val in friendsArray)
                     {
+                        if (userIds.Count >= 50) break;
+
                         JSONObject obj = val.Obj;
 
                         string id = obj.GetString("id");
@@ -127,8 +128,6 @@ public class FBAppRequestCommand : EventCommand
                         {
                             userIds.Add(id);
                         }
-
-                        if (userIds.Count >= 50) break;
                     }
                 }
             }

@@ -18,7 +18,7 @@ public class GetGlobalTop20Command: EventCommand, IHttpServiceDelegate
 
 	public override void Execute()
 	{
-		if(Ranking.NeedGlobalReloaded || Ranking.FriendsRanking == null) 
+		if(Ranking.NeedGlobalReloaded || Ranking.GlobalRanking == null) 
 		{
 			ServiceLocator.Instance.AppCenter.Get(this, "ranking", string.Empty, string.Empty);
 		} 
