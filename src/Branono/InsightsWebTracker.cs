@@ -132,7 +132,7 @@ namespace Branono
 			}
 			else if (cpt == 1)
 			{
-				ev.Add("ev", processedData[lastKey].Str);
+				ev.Add("ev", processedData[lastKey]);
 			}
 			events.Add(ev);
 		}
