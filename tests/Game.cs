@@ -1,4 +1,4 @@
-// Boots the game as the player does: the backend stand-in in-process on a free port, a temporary
+// Boots the game as the player does: the backend stand-in in-process on a free port (BACKEND_PORT), a temporary
 // persistentDataPath, scene 0, then frames. Helpers for clicks, labels and the context.
 using System;
 using System.IO;
@@ -36,6 +36,7 @@ namespace Tests
 			Server.BackendServer.InsightsEvents.Clear();
 			int port = FreePort();
 			server = Server.BackendServer.Start(port);
+			Environment.SetEnvironmentVariable("BACKEND_PORT", port.ToString());
 			Config.Instance.AppCenterUrl = "127.0.0.1:" + port;
 			Config.Instance.InsightsUrl = "127.0.0.1:" + port + "/insights";
 			if (boot)
@@ -97,7 +98,7 @@ namespace Tests
 			EngineHost.RunUntilIdle();
 		}
 
-		private static int FreePort()
+		public static int FreePort()
 		{
 			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
 			listener.Start();

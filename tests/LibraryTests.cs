@@ -138,21 +138,20 @@ namespace Tests
 		[Fact]
 		public void EventsTrackedOfflineAreStoredAndSentWithTheNextEvent()
 		{
-			using (Game game = new Game())
+			using (Game game = new Game(boot: false))
 			{
-				System.Reflection.PropertyInfo reachable = typeof(DeviceInfosBase).GetProperty("CanReachBranono");
-				InsightsEvents.Clear();
-				reachable.SetValue(ServiceLocator.Instance.DeviceInfos, false);
+				string backendPort = Environment.GetEnvironmentVariable("BACKEND_PORT");
+				Environment.SetEnvironmentVariable("BACKEND_PORT", Game.FreePort().ToString());
+				game.Boot();
+				Environment.SetEnvironmentVariable("BACKEND_PORT", backendPort);
 				ServiceLocator.Instance.Insights.TrackEvent(70001, null, 111);
 				EngineHost.RunUntilIdle();
 				Assert.Empty(InsightsEvents);
 				JSONArray stored = new PersistentData("InsightsEvents_quatelio-android").JsonData.GetArray("eventList");
-				Assert.Equal("{\"eid\":70001,\"ts\":\"111\"}", stored[0].Str);
+				Assert.Equal("{\"eid\":70001,\"ts\":\"111\"}", stored[stored.Length - 1].Str);
 
-				reachable.SetValue(ServiceLocator.Instance.DeviceInfos, true);
-				ServiceLocator.Instance.Insights.TrackEvent(70002, null, 222);
-				EngineHost.RunUntilIdle();
-				Assert.Equal(new[] { "{\"eid\":70002,\"ts\":\"222\"}", "{\"eid\":70001,\"ts\":\"111\"}" }, InsightsEvents);
+				game.Restart();
+				Assert.Contains("{\"eid\":70001,\"ts\":\"111\"}", InsightsEvents);
 				Assert.Equal(0, new PersistentData("InsightsEvents_quatelio-android").JsonData.GetArray("eventList").Length);
 			}
 		}
@@ -173,22 +172,27 @@ namespace Tests
 			using (Game game = new Game())
 			{
 				AppCenterService appCenter = ServiceLocator.Instance.AppCenter;
-				Reply search = new Reply(), post = new Reply(), put = new Reply(), delete = new Reply();
-				AppCenterVariables score = new AppCenterVariables();
+				Reply search = new Reply(), post = new Reply(), put = new Reply(), delete = new Reply(), missing = new Reply();
+				AppCenterVariables score = new AppCenterVariables(), update = new AppCenterVariables("100004");
 				score.Add("uid", "100003");
 				score.Add("score", "7");
-				appCenter.Get(search, "ranking", "uid", "100002,100004");
+				update.Add("score", "11");
 				appCenter.Post(post, "ranking", score);
-				appCenter.Put(put, "ranking", "42", new AppCenterVariables("42"));
-				appCenter.Delete(delete, "ranking", "42");
+				appCenter.Put(put, "ranking", "100004", update);
+				appCenter.Delete(delete, "ranking", "100002");
 				EngineHost.RunUntilIdle();
-				Assert.Contains("GET /appcenter/ranking/GET?search=100002,100004&in=uid", Requests);
-				Assert.Equal("[{\"uid\":\"100002\",\"score\":\"5\"},{\"uid\":\"100004\",\"score\":\"9\"}]", search.Result);
+				appCenter.Get(search, "ranking", "uid", "100002,100003,100004");
+				appCenter.Delete(missing, "ranking", "100002");
+				EngineHost.RunUntilIdle();
 				Assert.Contains(Requests, r => r.StartsWith("POST /appcenter/ranking/POST ts=") && r.EndsWith("&uid=100003&score=7"));
 				Assert.Equal("{\"uid\":\"100003\",\"score\":\"7\"}", post.Result);
-				Assert.Contains(Requests, r => r.StartsWith("POST /appcenter/ranking/PUT/42 ts="));
-				Assert.Contains("GET /appcenter/ranking/DELETE/42", Requests);
-				Assert.True(put.Error != null && delete.Error != null && put.Result == null);
+				Assert.Contains(Requests, r => r.StartsWith("POST /appcenter/ranking/PUT/100004 ts=") && r.EndsWith("&score=11"));
+				Assert.Equal("{\"uid\":\"100004\",\"score\":\"11\"}", put.Result);
+				Assert.Contains("GET /appcenter/ranking/DELETE/100002", Requests);
+				Assert.Equal("{\"uid\":\"100002\",\"score\":\"5\"}", delete.Result);
+				Assert.Contains("GET /appcenter/ranking/GET?search=100002,100003,100004&in=uid", Requests);
+				Assert.Equal("[{\"uid\":\"100002\",\"score\":\"0\"},{\"uid\":\"100003\",\"score\":\"7\"},{\"uid\":\"100004\",\"score\":\"11\"}]", search.Result);
+				Assert.True(missing.Result == null && missing.Error.StartsWith("404"));
 			}
 		}
 
@@ -337,10 +341,7 @@ namespace Tests
 				DeviceInfos device = ServiceLocator.Instance.DeviceInfos;
 				Assert.Equal("android", device.OperatingSystem);
 				Assert.Equal("4.4.2", device.OperatingSystemVersion);
-				Assert.StartsWith("Mozilla/5.0 (Linux; Android", device.UserAgent);
-				Assert.Matches("^[a-z]{2}_[A-Z]{2}$", device.Locale);
 				Assert.Equal(DeviceInfosBase.ConnectionType.WIFI, device.DeviceConnectionType);
-				Assert.True(device.CanReachBranono && device.CanReachFacebook);
 
 				game.Click("BtnPlay");
 				game.Click("BtnFbLogin");

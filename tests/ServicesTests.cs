@@ -266,13 +266,14 @@ namespace Tests
 				InAppPurchaseServiceAndroid shop = new GameObject("Shop").AddComponent<InAppPurchaseServiceAndroid>();
 				shop.GetProductsDelegate = recorder;
 				shop.BuyProductDelegate = recorder;
+				shop.ConsumeProductDelegate = recorder;
 				shop.Setup(new[] { "com.quatelio.coins" });
 				shop.Initialize();
 				shop.GetProductsInformations();
 				shop.Purchase("com.quatelio.coins");
+				shop.Consume(new InAppPurchaseTransaction { TransactionId = "t-1", Receipt = "r-1" });
 				EngineHost.RunFor(1);
-				Assert.Contains("billing unavailable: purchase com.quatelio.coins (nothing bought)", game.Output.ToString());
-				Assert.Empty(recorder.Calls);
+				Assert.Equal(new[] { "no products", "no products", "failed", "not consumed" }, recorder.Calls);
 				Assert.Empty(shop.PendingTransactions);
 				Assert.Null(shop.ProductsList);
 			}

@@ -6,8 +6,7 @@ namespace Facebook
 	public enum HttpMethod
 	{
 		GET,
-		POST,
-		DELETE
+		POST
 	}
 
 	/// <summary>What an app request asks for or sends; null when the request is a plain invite.</summary>

@@ -83,6 +83,23 @@ namespace Server
 				return Results.Json(Entry(uid, score));
 			});
 
+			// AppCenter PUT of "ranking", posted with the form to PUT/<uid>: that uid's score becomes the form's score.
+			app.MapPost("/appcenter/ranking/PUT/{uid}", (string uid, HttpContext context) =>
+			{
+				if (!long.TryParse(QueryHelpers.ParseQuery((string)context.Items["body"]).GetValueOrDefault("score"), out long score))
+					return Results.BadRequest("a numeric score is required");
+				lock (scores)
+					scores[uid] = score;
+				return Results.Json(Entry(uid, score));
+			});
+
+			// AppCenter DELETE of "ranking", a GET of DELETE/<uid>: the uid's entry is removed and answered.
+			app.MapGet("/appcenter/ranking/DELETE/{uid}", (string uid) =>
+			{
+				lock (scores)
+					return scores.Remove(uid, out long score) ? Results.Json(Entry(uid, score)) : Results.NotFound("no such uid");
+			});
+
 			// Insights beacon: a JSON body {"uid","did","aid","events":[{"eid","ts","ev"}]}.
 			app.MapPost("/insights", (HttpContext context) =>
 			{

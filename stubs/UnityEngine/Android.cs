@@ -1,10 +1,14 @@
 // Stand-in for UnityEngine's AndroidJavaObject (Unity engine) together with the Java classes of the game's
 // Android plug-ins, i.e. the device. Dialogs, notifications, pushes and the store page are printed
 // through EngineHost.Print; a dialog's answer comes back later as a SendMessage from the player. The
-// billing plug-in (UnityBindings) has no store here: it answers unpaid and never reports a purchase.
+// backend is reachable when it accepts a connection on 127.0.0.1 at the BACKEND_PORT setting (default
+// 8443, where play.sh starts it). The billing plug-in (UnityBindings) has no store here: it answers
+// unpaid through the purchase service's failure callbacks and never reports a purchase.
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 
 namespace UnityEngine
 {
@@ -49,9 +53,9 @@ namespace UnityEngine
 				case "DeviceInfos.getUserAgent":
 					return "Mozilla/5.0 (Linux; Android 4.4.2; " + SystemInfo.deviceModel + ") AppleWebKit/537.36 (KHTML, like Gecko) Mobile Safari/537.36";
 				case "DeviceInfos.getConnectionType": return 3;
-				case "DeviceInfos.isBranonoReachable":
-				case "DeviceInfos.isFacebookReachable":
-				case "DeviceInfos.isGoogleReachable": return true;
+				case "DeviceInfos.isBranonoReachable": return BackendAccepts();
+				case "DeviceInfos.isFacebookReachable": return WWW.IsLoopback("graph.facebook.com");
+				case "DeviceInfos.isGoogleReachable": return WWW.IsLoopback("www.google.com");
 
 				case "ParseFunctions.setLogger":
 				case "NotificationFunctions.setLogger":
@@ -95,9 +99,31 @@ namespace UnityEngine
 				case "UnityBindings.purchase":
 				case "UnityBindings.consume":
 					EngineHost.Print("billing unavailable: " + method + " " + string.Join(" ", a) + " (nothing bought)");
-					return null;
+					if (method == "purchase") return SendLater("PurchaseFailed", null);
+					return method == "consume" ? SendLater("ConsumeFailed", a[0]) : SendLater("ProductsLoadFailed", null);
 			}
 			throw new AndroidJavaException("java.lang.NoSuchMethodError: no method with name='" + method + "' in class " + className);
+		}
+
+		static bool BackendAccepts()
+		{
+			int port;
+			if (!int.TryParse(Environment.GetEnvironmentVariable("BACKEND_PORT"), out port)) port = 8443;
+			try
+			{
+				using (TcpClient client = new TcpClient())
+					return client.ConnectAsync(IPAddress.Loopback, port).Wait(2000) && client.Connected;
+			}
+			catch (AggregateException) { return false; }
+		}
+
+		// As the plug-in's UnitySendMessage: at the next frame, to the object whose script takes the message.
+		static object SendLater(string message, string value)
+		{
+			foreach (Behaviour b in EngineHost.LiveBehaviours(false))
+				if (b is MonoBehaviour script && EngineHost.FindMethod(b.GetType(), message, value != null) != null)
+					EngineHost.invokes.Add(new EngineHost.PendingInvoke { target = script, method = message, value = value, due = Time.time });
+			return null;
 		}
 
 		string Field(string key)

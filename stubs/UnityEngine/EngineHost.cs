@@ -11,7 +11,7 @@ namespace UnityEngine
 {
 	public static class EngineHost
 	{
-		internal class PendingInvoke { public MonoBehaviour target; public string method; public float due; }
+		internal class PendingInvoke { public MonoBehaviour target; public string method; public object value; public float due; }
 
 		internal static readonly List<GameObject> roots = new List<GameObject>();
 		internal static readonly List<Object> pendingDestroys = new List<Object>();
@@ -20,7 +20,7 @@ namespace UnityEngine
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
 		internal static int frameCount, requestsInFlight;
 		static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
-		static string dataPath, resourcesPath;
+		static string dataPath;
 
 		public static string PersistentDataPath
 		{
@@ -32,15 +32,11 @@ namespace UnityEngine
 			set { dataPath = value; }
 		}
 
-		public static string ResourcesPath
-		{
-			get { return resourcesPath ?? Path.Combine(AppContext.BaseDirectory, "Resources"); }
-			set { resourcesPath = value; }
-		}
+		public static string ResourcesPath { get { return Path.Combine(AppContext.BaseDirectory, "Resources"); } }
 
 		public static TextWriter Out { get; set; } = Console.Out;
 		public static List<string> Exceptions { get; } = new List<string>();
-		public static float DeltaTime { get; set; } = 1f / 30f;
+		public static float DeltaTime { get; } = 1f / 30f;
 		public static IEnumerable<GameObject> RootObjects { get { return roots.ToArray(); } }
 
 		// Device, ad and URL output: one line each.
@@ -74,7 +70,7 @@ namespace UnityEngine
 			{
 				if (call.due > Time.time) continue;
 				invokes.Remove(call);
-				if (call.target && !Send(call.target, call.method, null, false))
+				if (call.target && !Send(call.target, call.method, call.value, call.value != null))
 					Debug.LogError("Trying to Invoke method: " + call.target.GetType().Name + "." + call.method + " couldn't be called.");
 			}
 			StepCoroutines(false);
@@ -138,7 +134,7 @@ namespace UnityEngine
 			}
 		}
 
-		static List<Behaviour> LiveBehaviours(bool startedOnly)
+		internal static List<Behaviour> LiveBehaviours(bool startedOnly)
 		{
 			List<Behaviour> list = new List<Behaviour>();
 			foreach (GameObject root in roots.ToArray()) CollectLive(root, list, startedOnly);

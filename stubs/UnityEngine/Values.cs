@@ -78,7 +78,7 @@ namespace UnityEngine
 
 	public struct Rect
 	{
-		public float x, y, width, height;
+		public float width, height;
 	}
 
 	public struct Resolution

@@ -54,7 +54,7 @@ namespace UnityEngine
 			task = Send(request);
 		}
 
-		static bool IsLoopback(string host)
+		internal static bool IsLoopback(string host)
 		{
 			IPAddress address;
 			return host == "localhost" || (IPAddress.TryParse(host.Trim('[', ']'), out address) && IPAddress.IsLoopback(address));
