@@ -190,6 +190,7 @@ namespace Tests
 				game.Dispatch(FBEvent.LOGIN);
 				game.Dispatch(FBEvent.GET_FRIENDS_LIST_STATE);
 				Assert.Equal(new object[] { false, true }, state);
+				Assert.NotEmpty(user.Friends);
 				Assert.All(user.Friends, f => Assert.Equal(0, f.Obj.GetNumber("score")));
 				Assert.Empty(EngineHost.Exceptions);
 			}
@@ -238,20 +239,18 @@ namespace Tests
 				Assert.DoesNotContain("Facebook post", game.Output.ToString());
 				Assert.DoesNotContain("publish_actions", game.Output.ToString());
 
-				user.LastScore = 3;
-				game.Dispatch(UserEvent.SHARE_MY_SCORE);
+				user.BestScore = 12;
+				game.Dispatch(UserEvent.SHARE_MY_BEST_SCORE, true);
 				string output = game.Output.ToString();
 				Assert.Contains("grants public_profile,user_friends,publish_actions", output);
-				Assert.Contains("Facebook post by Sam Carter: quatelio:set score=http://game.example/services/facebook/action/fb_appid/418205637719264/namespace/quatelio/action/set/object/score/title/" + Base64("I have set a score of 3. Can you do better?") + "/", output);
-				Assert.True(user.GrantPublishActions && user.AlreadyAskedPerms);
+				Assert.True(user.GrantPublishActions);
+				Assert.Contains("Facebook post by Sam Carter: quatelio:reach highscore=http://game.example/services/facebook/action/fb_appid/418205637719264/namespace/quatelio/action/reach/object/highscore/title/" + Base64("My new highscore is 12. Can you beat it?") + "/", output);
+				Assert.EndsWith("fb:explicitly_shared=true", output.Split('\n').Single(l => l.Contains(":reach")).TrimEnd());
 
-				user.BestScore = 12;
 				game.Dispatch(UserEvent.SHARE_MY_BEST_SCORE, true);
 				output = game.Output.ToString();
 				Assert.Equal(2, output.Split('\n').Count(l => l.StartsWith("Facebook login")));
-				Assert.Contains("quatelio:reach highscore=", output);
-				Assert.Contains("/title/" + Base64("My new highscore is 12. Can you beat it?") + "/", output);
-				Assert.EndsWith("fb:explicitly_shared=true", output.Split('\n').Single(l => l.Contains(":reach")).TrimEnd());
+				Assert.Equal(2, output.Split('\n').Count(l => l.Contains(":reach")));
 				Assert.Empty(EngineHost.Exceptions);
 			}
 		}

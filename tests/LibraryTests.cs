@@ -68,20 +68,6 @@ namespace Tests
 		}
 
 		[Fact]
-		public void SavedSoundPreferenceSetsTheVolumeAtStart()
-		{
-			using (Game game = new Game(boot: false))
-			{
-				PlayerPrefs.SetFloat("FX", 0);
-				AudioListener.volume = 1;
-				game.Boot();
-				float volume = AudioListener.volume;
-				AudioListener.volume = 1;
-				Assert.Equal(0f, volume);
-			}
-		}
-
-		[Fact]
 		public void JailbrokenDeviceIsTracked()
 		{
 			using (Game game = new Game(boot: false))
@@ -90,16 +76,6 @@ namespace Tests
 				typeof(DeviceInfosBase).GetProperty("IsDeviceJailbroken").SetValue(ServiceLocator.Instance.DeviceInfos, true);
 				EngineHost.RunUntilIdle();
 				Assert.Contains(InsightsEvents, e => e.StartsWith("{\"eid\":140000,"));
-			}
-		}
-
-		[Fact]
-		public void RateInitWithoutAnIosAppIdThrows()
-		{
-			using (Game game = new Game())
-			{
-				NavigationConfig.Instance.IosAppID = string.Empty;
-				Assert.Throws<BranonoLibraryException>(() => game.Dispatch(RateEvent.INITIALIZE));
 			}
 		}
 

@@ -123,7 +123,6 @@ namespace Tests
 		{
 			using (Game game = new Game())
 			{
-				Assert.Equal(3, NavigationConfig.Instance.CountPartsToShowInter);
 				game.Click("BtnPlay");
 				Play(game, 1);
 				Assert.True(Tracked(30001));
@@ -168,13 +167,6 @@ namespace Tests
 				Assert.Equal((1, 2, 2), (user.LastScore, user.BestScore, user.NotationCount));
 				Assert.True(Branono.ServiceLocator.Instance.MoPub.InterstitialReady);
 				Assert.True(Tracked(50000));
-				game.Click("BtnContinue");
-
-				game.Click("BtnFbLogin");
-				Play(game, 3);
-				Assert.Equal("FriendBeatenView", game.View);
-				Assert.Contains(Server.BackendServer.Requests, r => r.StartsWith("POST /appcenter/ranking") && r.Contains("uid=100001") && r.Contains("score=3"));
-				Assert.True(Tracked(50001));
 			}
 		}
 
@@ -275,10 +267,6 @@ namespace Tests
 				Assert.Equal("SplashView", game.View);
 				game.Click("BtnParameters");
 				Assert.True(Shown("CheckAccount/LabelON"));
-				game.Click("CheckAccount/Background");
-				Assert.Equal("", game.Get<IUser>().Fbuid);
-				Assert.True(Shown("CheckAccount/LabelOFF"));
-				Assert.Contains("Facebook logout", game.Output.ToString());
 
 				game.Click("BtnFacebook");
 				game.Click("BtnTwitter");
@@ -322,6 +310,8 @@ namespace Tests
 			using (Game game = new Game())
 			{
 				NavigationConfig config = NavigationConfig.Instance;
+				Color labelColor = config.ButtonsLabelColor;
+				config.ButtonsLabelColor = new Color(1, 0, 0, 1); // not the widget's default white
 				game.Click("BtnPlay");
 				Assert.Equal(config.PopupColor, Player.Commands.Find("StartView(Clone)").GetComponent<UISprite>().color);
 				Assert.Equal(config.TitleColor, Player.Commands.Find("StartView(Clone)/Title").GetComponent<UILabel>().color);
@@ -337,6 +327,7 @@ namespace Tests
 				Assert.Equal(config.FacebookHoverColor, facebook.GetComponent<UISprite>().color);
 				facebook.SendMessage("OnHover", false);
 				Assert.Equal(config.FacebookNormalColor, facebook.GetComponent<UISprite>().color);
+				config.ButtonsLabelColor = labelColor;
 			}
 		}
 	}

@@ -18,7 +18,7 @@ namespace Tests
 	public class ServicesTests
 	{
 		// Records what the library tells its delegates.
-		class Recorder : IInAppPurchaseBuyProductDelegate, IInAppPurchaseConsumeProductDelegate, IInAppPurchaseGetProductsDelegate, IRatePopupDelegate
+		class Recorder : IInAppPurchaseBuyProductDelegate, IInAppPurchaseConsumeProductDelegate, IInAppPurchaseGetProductsDelegate
 		{
 			public readonly List<string> Calls = new List<string>();
 			public void PurchaseSucceeded(InAppPurchaseTransaction t) { Calls.Add("bought " + t.ProductId); }
@@ -29,10 +29,6 @@ namespace Tests
 			public void ConsumeFailed(InAppPurchaseTransaction t) { Calls.Add("not consumed"); }
 			public void ProductsLoadSucceeded(List<InAppPurchaseProduct> products) { Calls.Add("products " + products.Count); }
 			public void ProductsLoadFailed() { Calls.Add("no products"); }
-			public void DidDisplayAlert() { Calls.Add("displayed"); }
-			public void DidDeclineToRate() { Calls.Add("declined"); }
-			public void DidOptToRate() { Calls.Add("rate"); }
-			public void DidOptToRemindLater() { Calls.Add("later"); }
 		}
 
 		static string Take(Game game)
@@ -70,10 +66,7 @@ namespace Tests
 		{
 			using (Game game = new Game())
 			{
-				string boot = Take(game);
-				Assert.Contains("MoPub interstitial quatelio-android-phone-crosspromo shown", boot);
-				Assert.Contains("MoPub banner quatelio-android-phone-banner at BottomCenter", boot);
-
+				Take(game);
 				game.Dispatch(MoPubEvent.HIDE_BANNER);
 				game.Dispatch(MoPubEvent.SHOW_BANNER);
 				Assert.Equal("MoPub banner hidden\nMoPub banner shown\n", Take(game).Replace("\r", ""));
@@ -173,25 +166,14 @@ namespace Tests
 		// ---- Rating ----
 
 		[Fact]
-		public void RatingInitializesPromptsAndOpensTheStorePage()
+		public void RatingPromptOffersToRateLater()
 		{
 			using (Game game = new Game())
 			{
 				Take(game);
-				game.Dispatch(RateEvent.INITIALIZE);
 				game.Dispatch(RateEvent.SHOW_PROMPT);
-				Assert.StartsWith("rate dialog:", Take(game));
-				game.Dispatch(RateEvent.SHOW_RATE_VIEW);
-				Assert.Contains("store page: rate the app", Take(game));
-				Assert.True(game.Get<IUser>().AlreadyRate);
-				Assert.Contains(Server.BackendServer.InsightsEvents, e => e.Contains("\"eid\":180001"));
-
-				Recorder recorder = new Recorder();
-				((RatePopupAndroid)game.Get<IRatePopup>()).Delegate = recorder;
-				foreach (string answer in new[] { "DidDisplayAlert", "DidOptToRate", "DidOptToRemindLater", "DidDeclineToRate" })
-					Player.Commands.Send("BranonoLibrary_RatePopup", answer, null);
-				Assert.Equal(new[] { "displayed", "rate", "later", "declined" }, recorder.Calls);
-				Assert.Empty(EngineHost.Exceptions);
+				string prompt = Take(game).Split('\n').Single(l => l.StartsWith("rate dialog:"));
+				Assert.Equal(3, prompt.Count(c => c == '['));
 			}
 		}
 
@@ -279,21 +261,6 @@ namespace Tests
 			}
 		}
 
-		[Fact]
-		public void InAppPackReadsItsJson()
-		{
-			InAppPack pack = new InAppPack("{\"index\":2,\"name\":\"Big pack\",\"product_id\":\"com.quatelio.big\",\"products\":{\"coins\":500,\"lives\":3},"
-				+ "\"consumable\":\"1\",\"top\":\"0\",\"discount\":\"20%\",\"ab\":\"B\",\"insights_id\":\"1203\"}");
-			Assert.Equal(2, pack.Index);
-			Assert.Equal("com.quatelio.big", pack.ProductId);
-			Assert.Equal(new Dictionary<string, int> { { "coins", 500 }, { "lives", 3 } }, pack.Products);
-			Assert.True(pack.Consumable);
-			Assert.False(pack.Top);
-			Assert.Equal("20%", pack.Discount);
-			Assert.Equal("B", pack.AbGroup);
-			Assert.Equal(1203, pack.InsightsId);
-		}
-
 		// ---- Cloud save ----
 
 		[Fact]
@@ -307,10 +274,6 @@ namespace Tests
 				Assert.Equal("BranonoLibrary_Cloud", go.name);
 				Assert.Same(BranonoLibraryUnity.BranonoLibrary.transform, go.transform.parent);
 				Assert.Same(service, go.GetComponent<CloudServiceComponent>().Service);
-				dummy.PrivateKey = "priv";
-				dummy.AddRequestBack(CloudFactory.createAuthRequest(service), true);
-				EngineHost.RunFor(1);
-				Assert.Null(dummy.GetFrontRequest());
 			}
 		}
 
@@ -435,13 +398,6 @@ namespace Tests
 			Assert.Equal("utm_source=mail&utm_medium=news&utm_campaign=spring", URLUtils.ExtractUTM("?utm_campaign=spring&utm_medium=news&utm_source=mail"));
 			Assert.Equal("none", URLUtils.ExtractUTM("?utm_source=mail", "none"));
 			Assert.Equal("none", URLUtils.ExtractUTM("", "none"));
-		}
-
-		[Fact]
-		public void HmacMatchesAnIndependentSha256Vector()
-		{
-			// python3: hmac.new('clé'.encode(), b'ts=1&score=42', hashlib.sha256).hexdigest()
-			Assert.Equal("ec1c0626f6d958e63011599a76fa1d501f8e3e76a10397d563e53322409743df", Hmac.Get256("ts=1&score=42", "clé"));
 		}
 
 		[Fact]

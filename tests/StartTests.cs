@@ -8,8 +8,10 @@ namespace Tests
 		[Fact]
 		public void BootShowsSplashAppliesRemoteConfigAndReachesTheBackend()
 		{
-			using (Game game = new Game())
+			using (Game game = new Game(boot: false))
 			{
+				NavigationConfig.Instance.FacebookNamespace = NavigationConfig.Instance.IosAppID = null;
+				game.Boot();
 				Assert.Equal("SplashView", game.View);
 				Assert.Equal("Quatelio", game.Label("SplashView(Clone)/Title"));
 				Assert.Null(game.BottomPopup);
