@@ -269,7 +269,7 @@ namespace Tests
 			using (Game game = new Game())
 			{
 				ICloudService service = CloudFactory.createCloudService();
-				CloudServiceDummy dummy = Assert.IsType<CloudServiceDummy>(service);
+				Assert.IsType<CloudServiceDummy>(service);
 				GameObject go = (GameObject)service.ComponentGameObject;
 				Assert.Equal("BranonoLibrary_Cloud", go.name);
 				Assert.Same(BranonoLibraryUnity.BranonoLibrary.transform, go.transform.parent);

@@ -71,27 +71,26 @@ namespace Server
 				}
 			});
 
-			// AppCenter POST of "ranking": a form with uid and score (and ts); the posted score is stored.
-			app.MapPost("/appcenter/ranking/POST", (HttpContext context) =>
+			// A score stored for a uid: POST names the uid in its form, PUT in its path; both answer the entry.
+			IResult Store(string uid, string scoreText)
 			{
-				Dictionary<string, Microsoft.Extensions.Primitives.StringValues> form = QueryHelpers.ParseQuery((string)context.Items["body"]);
-				string uid = form.GetValueOrDefault("uid");
-				if (string.IsNullOrEmpty(uid) || !long.TryParse(form.GetValueOrDefault("score"), out long score))
+				if (string.IsNullOrEmpty(uid) || !long.TryParse(scoreText, out long score))
 					return Results.BadRequest("uid and a numeric score are required");
 				lock (scores)
 					scores[uid] = score;
 				return Results.Json(Entry(uid, score));
+			}
+
+			// AppCenter POST of "ranking": a form with uid and score (and ts); the posted score is stored.
+			app.MapPost("/appcenter/ranking/POST", (HttpContext context) =>
+			{
+				Dictionary<string, Microsoft.Extensions.Primitives.StringValues> form = QueryHelpers.ParseQuery((string)context.Items["body"]);
+				return Store(form.GetValueOrDefault("uid"), form.GetValueOrDefault("score"));
 			});
 
 			// AppCenter PUT of "ranking", posted with the form to PUT/<uid>: that uid's score becomes the form's score.
 			app.MapPost("/appcenter/ranking/PUT/{uid}", (string uid, HttpContext context) =>
-			{
-				if (!long.TryParse(QueryHelpers.ParseQuery((string)context.Items["body"]).GetValueOrDefault("score"), out long score))
-					return Results.BadRequest("a numeric score is required");
-				lock (scores)
-					scores[uid] = score;
-				return Results.Json(Entry(uid, score));
-			});
+				Store(uid, QueryHelpers.ParseQuery((string)context.Items["body"]).GetValueOrDefault("score")));
 
 			// AppCenter DELETE of "ranking", a GET of DELETE/<uid>: the uid's entry is removed and answered.
 			app.MapGet("/appcenter/ranking/DELETE/{uid}", (string uid) =>
