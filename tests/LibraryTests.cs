@@ -129,6 +129,16 @@ namespace Tests
 				game.Restart();
 				Assert.Contains("{\"eid\":70001,\"ts\":\"111\"}", InsightsEvents);
 				Assert.Equal(0, new PersistentData("InsightsEvents_quatelio-android").JsonData.GetArray("eventList").Length);
+
+				// The backend is reachable but the Insights request fails: the event is stored all the same.
+				string insightsUrl = Config.Instance.InsightsUrl;
+				Config.Instance.InsightsUrl = "127.0.0.1:" + Game.FreePort() + "/insights";
+				game.Restart();
+				Config.Instance.InsightsUrl = insightsUrl;
+				ServiceLocator.Instance.Insights.TrackEvent(70002, null, 222);
+				EngineHost.RunUntilIdle();
+				stored = new PersistentData("InsightsEvents_quatelio-android").JsonData.GetArray("eventList");
+				Assert.Equal("{\"eid\":70002,\"ts\":\"222\"}", stored[stored.Length - 1].Str);
 			}
 		}
 
@@ -149,7 +159,7 @@ namespace Tests
 			{
 				AppCenterService appCenter = ServiceLocator.Instance.AppCenter;
 				Reply search = new Reply(), post = new Reply(), put = new Reply(), delete = new Reply(), missing = new Reply();
-				AppCenterVariables score = new AppCenterVariables(), update = new AppCenterVariables("100004");
+				AppCenterVariables score = new AppCenterVariables(), update = new AppCenterVariables();
 				score.Add("uid", "100003");
 				score.Add("score", "7");
 				update.Add("score", "11");
@@ -169,6 +179,19 @@ namespace Tests
 				Assert.Contains("GET /appcenter/ranking/GET?search=100002,100003,100004&in=uid", Requests);
 				Assert.Equal("[{\"uid\":\"100002\",\"score\":\"0\"},{\"uid\":\"100003\",\"score\":\"7\"},{\"uid\":\"100004\",\"score\":\"11\"}]", search.Result);
 				Assert.True(missing.Result == null && missing.Error.StartsWith("404"));
+
+				// A loader sending again before its first answer: each delegate hears its own answer.
+				HttpRequestLoaderMobile loader = new HttpRequestLoaderMobile { Go = new GameObject("Http") };
+				Reply config = new Reply(), ranking = new Reply();
+				loader.Send(new HttpRequest { Url = Config.Instance.AppCenterUrl + "/appcenter/config/GET" }, config);
+				loader.Send(new HttpRequest { Url = Config.Instance.AppCenterUrl + "/appcenter/ranking/GET" }, ranking);
+				EngineHost.RunUntilIdle();
+				Assert.Contains("\"key\"", config.Result);
+				Assert.StartsWith("[{\"uid\"", ranking.Result);
+
+				// The web loader sends with no delegate to answer.
+				new HttpRequestLoaderWeb().Send(new HttpRequest { Url = Config.Instance.AppCenterUrl + "/appcenter/config/GET" });
+				Assert.Contains("ExternalCall httpUnity.send(" + Config.Instance.AppCenterUrl + "/appcenter/config/GET, GET", game.Output.ToString());
 			}
 		}
 
@@ -196,7 +219,7 @@ namespace Tests
 		}
 
 		// A one-request HTTPS listener that Config.Instance.AppCenterUrl points at: answers "[]", returns the request head.
-		static Task<string> Listen()
+		internal static Task<string> Listen()
 		{
 			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
 			listener.Start();
@@ -263,6 +286,14 @@ namespace Tests
 					Assert.Equal("Quatelio", label.GetComponent<UILabel>().text);
 					localization.Load("Localizations/de_DE.mo");
 					Assert.Equal("Game name", localization.Get("Game name"));
+
+					// A file with no .mo header gives the keys, however often they are asked for.
+					string bad = Path.Combine(EngineHost.ResourcesPath, "Localizations", "xx_XX.mo.bytes");
+					File.WriteAllBytes(bad, new byte[28]);
+					localization.Load("Localizations/xx_XX.mo");
+					File.Delete(bad);
+					Assert.Equal("Game name", localization.Get("Game name"));
+					Assert.Equal("Play", localization.Get("Play"));
 				}
 			});
 		}
@@ -304,6 +335,12 @@ namespace Tests
 				Assert.DoesNotContain("score", Encoding.Unicode.GetString(File.ReadAllBytes(Path.Combine(game.DataPath, "probe.dat"))));
 				IStorage reloaded = StorageFactory.createPersistentData("probe");
 				Assert.Equal("{\"name\":\"Léa\",\"score\":9}", reloaded.JsonData.ToString());
+
+				// A damaged file loads empty and is written again.
+				Branono.Utils.FileUtils.Save(Path.Combine(game.DataPath, "probe.dat"), "{\"name\":");
+				Assert.False(reloaded.Load());
+				Assert.Equal("{}", reloaded.JsonData.ToString());
+				Assert.True(reloaded.Save());
 			}
 		}
 
@@ -325,6 +362,13 @@ namespace Tests
 				Assert.DoesNotContain("installation saved", game.Output.ToString());
 				EngineHost.ApplicationPause(true);
 				Assert.Contains("installation saved: fbuid=100001", game.Output.ToString());
+
+				// The time goes to the device in the same form whatever the language.
+				CultureInfo culture = CultureInfo.CurrentCulture;
+				CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+				try { ServiceLocator.Instance.Notification.ScheduleLocalNotification(3, "Quatelio", "Come back", "", 1.5, 0); }
+				finally { CultureInfo.CurrentCulture = culture; }
+				Assert.Contains("local notification 3 at 1.5: Quatelio - Come back", game.Output.ToString());
 			}
 		}
 	}

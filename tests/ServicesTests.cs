@@ -305,7 +305,7 @@ namespace Tests
 				ICloudRequest auth = cloud.GetFrontRequest();
 				Assert.Equal("auth", auth.MethodName);
 
-				// An answer to another id, or no answer, keeps the queue waiting.
+				// An answer to another id, or no answer, leaves the request at the front of the queue.
 				cloud.OnSuccessH("{\"id\":\"999\",\"success\":true,\"token\":\"wrong\"}");
 				EngineHost.RunFor(1);
 				Assert.Null(cloud.Token);
@@ -317,6 +317,10 @@ namespace Tests
 				Assert.Null(push.Parameters["token"]);
 				EngineHost.RunFor(1);
 				Assert.Equal("t1", push.Parameters["token"]);
+				// The host is not reachable from here: the push fails on the network and is sent again.
+				cloud.Token = "t2";
+				EngineHost.RunFor(1);
+				Assert.Equal("t2", push.Parameters["token"]);
 				Assert.Equal("not yet", pushed);
 				Answer(cloud, push, "\"success\":true");
 				Assert.Null(pushed);
@@ -346,6 +350,14 @@ namespace Tests
 				Answer(cloud, pull, "\"success\":false,\"error\":" + (int)CloudErrorCodes.UNAVAILABLE_SERVICE_METHOD);
 				Assert.Equal("t2", cloud.Token);
 				Assert.Null(cloud.GetFrontRequest());
+
+				// A reply that cannot be read ends the request in progress as well.
+				FieldInfo inProgress = typeof(CloudServiceBase).GetField("isRequestInProgress", BindingFlags.Instance | BindingFlags.NonPublic);
+				EngineHost.RunFor(1);
+				cloud.AddRequestBack(CloudFactory.createPullRequest(cloud, error => { }));
+				Assert.True((bool)inProgress.GetValue(cloud));
+				cloud.OnSuccessH("not json");
+				Assert.False((bool)inProgress.GetValue(cloud));
 			}
 		}
 
@@ -391,6 +403,7 @@ namespace Tests
 			Assert.Equal("x%20y", parameters.GetString("b"));
 			Assert.Equal("1", URLUtils.ExtractParams("a=1").GetString("a"));
 			Assert.Null(URLUtils.ExtractParams(""));
+			Assert.Equal("{\"debug\":\"\",\"a\":\"1\",\"\":\"\"}", URLUtils.ExtractParams("quatelio://open?debug&a=1&").ToString());
 
 			Assert.Equal("utm_source=facebook&utm_medium=feed&utm_campaign=bookmark", URLUtils.ExtractUTM("https://apps.example/?fb_source=feed&ref=bookmark"));
 			Assert.Equal("utm_source=facebook&utm_medium=feed&utm_campaign=feed", URLUtils.ExtractUTM("?fb_source=feed"));
@@ -398,6 +411,7 @@ namespace Tests
 			Assert.Equal("utm_source=mail&utm_medium=news&utm_campaign=spring", URLUtils.ExtractUTM("?utm_campaign=spring&utm_medium=news&utm_source=mail"));
 			Assert.Equal("none", URLUtils.ExtractUTM("?utm_source=mail", "none"));
 			Assert.Equal("none", URLUtils.ExtractUTM("", "none"));
+			Assert.Equal("none", URLUtils.ExtractUTM("https://apps.example/?", "none"));
 		}
 
 		[Fact]

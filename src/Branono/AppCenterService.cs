@@ -61,7 +61,7 @@ namespace Branono
 			HttpRequest request = buildRequest("PUT", resourceType);
 			request.Authorization = Hmac.Get256(variables.ToString(), privateKey);
 			request.Variables = variables.ToDictionary();
-			request.Url += "/" + variables.ResourceId;	// Update need to have Url as "resource_type/resource_id"
+			request.Url += "/" + resourceId;	// Update need to have Url as "resource_type/resource_id"
 
 			buildRequestLoader(request, httpDelegate);
         }

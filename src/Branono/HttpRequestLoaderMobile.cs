@@ -106,20 +106,23 @@ namespace Branono {
 		
 		public IEnumerator CoroutineH(object o = null)
 		{
+			// This request's own WWW and delegate, kept before a later Send replaces the fields.
+			WWW www = (WWW)o;
+			IHttpServiceDelegate serviceDelegate = this.serviceDelegate;
 			yield return o;
 			
 			if (www.error == null)
 			{				
-				if (this.serviceDelegate != null)
+				if (serviceDelegate != null)
 				{
-					this.serviceDelegate.OnSuccessH(www.text);
+					serviceDelegate.OnSuccessH(www.text);
 				}
 			}
 			else
 			{
-				if (this.serviceDelegate != null)
+				if (serviceDelegate != null)
 				{
-					this.serviceDelegate.OnErrorH(www.error);
+					serviceDelegate.OnErrorH(www.error);
 				}
 				else
 				{				

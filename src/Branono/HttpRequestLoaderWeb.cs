@@ -68,7 +68,7 @@ namespace Branono {
                         isHttpOrHttps ? tmpProtocol + "://" + request.Url : request.Url,
                         request.Method.ToString(),
                         headers,
-                        serviceDelegate.Name,
+                        serviceDelegate != null ? serviceDelegate.Name : null,
                         "OnSuccessH",
                         "OnErrorH",
                         request.Method == HttpMethod.POST || request.Method == HttpMethod.PUT ? body.ToString() : string.Empty);

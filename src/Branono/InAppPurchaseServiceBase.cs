@@ -87,7 +87,8 @@ namespace Branono
                 product.Description = productInfos["description"].Str;
                 product.Price = productInfos["price"].Str;
                 product.CurrencyCode = productInfos["price_currency_code"].Str;
-                product.PriceAmountMicros = productInfos["price_amount_micros"].Str;
+                JSONValue micros = productInfos["price_amount_micros"];
+                product.PriceAmountMicros = micros.Type == JSONValueType.Number ? micros.ToString() : micros.Str;
 				
 				if(appleCurrency == null)
 				{

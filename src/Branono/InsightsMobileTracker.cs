@@ -6,6 +6,7 @@ namespace Branono
 	public class InsightsMobileTracker : InsightsWebTracker, IHttpServiceDelegate
     {
 		protected IStorage insightsStorage;
+		protected InsightsData sendingEvents = new InsightsData();
 		
 		public InsightsMobileTracker()
 		{
@@ -45,6 +46,9 @@ namespace Branono
 
 		public override void SendEvent()
 		{
+            if (!isInitialized)
+                throw new BranonoInsightsException("The tracker must be initialized to send the events.");
+
             bool canReachBranono = ServiceLocator.Instance.DeviceInfos.CanReachBranono;
 
             insightsStorage.Load(); 
@@ -53,6 +57,12 @@ namespace Branono
 
             if (canReachBranono)
 			{
+                // New events are kept until the backend answers, to be stored if the request fails
+                for (int i = 0; i < this.events.Length; i++)
+                {
+                    sendingEvents.AddEvents(this.events[i].ToString());
+                }
+
                 // Add old events
                 if (data.eventList.Count > 0)
                 {
@@ -61,9 +71,6 @@ namespace Branono
                         events.Add(JSONObject.Parse(data.eventList[i]));
                     }
                 }
-
-                if (!isInitialized)
-                    throw new BranonoInsightsException("The tracker must be initialized to send the events.");
 
                 if (events.Length < 1)
                     return;
@@ -104,11 +111,18 @@ namespace Branono
             {
                 insightsStorage.Save(new InsightsData().ToJson());
             }
+            sendingEvents.eventList.Clear();
         }
 
         public void OnErrorH(string error)
         {
-            // Nothing to do : events are saved in file
+            // Old events are still in the file; the new ones that were sent join them
+            insightsStorage.Load();
+            InsightsData data = new InsightsData();
+            data.FromJson(insightsStorage.JsonData);
+            data.eventList.AddRange(sendingEvents.eventList);
+            sendingEvents.eventList.Clear();
+            insightsStorage.Save(data.ToJson());
         }
 
         public string Name { get; set; }

@@ -47,6 +47,7 @@ namespace Branono
                     {
                         // The endian type is invalid.
                         reader.Close();
+                        this.reader = null;
                         return null;
                     }
                     else
@@ -57,9 +58,9 @@ namespace Branono
                     uint revision = reader.ReadUInt32();
 
                     // Get information on the header
-                    uint numberOfStrings = reader.ReadUInt32();
-                    uint originalTableOffset = reader.ReadUInt32();
-                    uint translationsTableOffset = reader.ReadUInt32();
+                    uint numberOfStrings = this.swap(reader.ReadUInt32());
+                    uint originalTableOffset = this.swap(reader.ReadUInt32());
+                    uint translationsTableOffset = this.swap(reader.ReadUInt32());
                     // unused values
                     uint hashTableSize = reader.ReadUInt32();
                     uint hashTableOffset = reader.ReadUInt32();
@@ -120,8 +121,8 @@ namespace Branono
             for (uint i = 0; i < numberOfStrings; ++i)
             {
                 this.stream.Seek((offset + (i * 8)), SeekOrigin.Begin);
-                uint length = reader.ReadUInt32();
-                uint stringOffset = reader.ReadUInt32();
+                uint length = this.swap(reader.ReadUInt32());
+                uint stringOffset = this.swap(reader.ReadUInt32());
                 stream.Seek(stringOffset, SeekOrigin.Begin);
                 byte[] stringValue = reader.ReadBytes((int)length);
                 string str = Encoding.UTF8.GetString(stringValue);
@@ -131,7 +132,7 @@ namespace Branono
             return result.ToArray();
         }
 
-        private int swap(int ui)
+        private uint swap(uint ui)
         {
             if (!this.swappedBytes)
             {

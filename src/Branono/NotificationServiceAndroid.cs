@@ -1,3 +1,4 @@
+using System.Globalization;
 using UnityEngine;
 
 namespace Branono
@@ -28,7 +29,7 @@ namespace Branono
 		
 		public void SetDate(string paramName, double paramTimestamp)
 		{
-			parseFunctions.Call("setDate", new object[]{paramName, paramTimestamp.ToString()});
+			parseFunctions.Call("setDate", new object[]{paramName, paramTimestamp.ToString(CultureInfo.InvariantCulture)});
 		}
 		
 		public void SubscribeChannel(string paramName)
@@ -49,7 +50,7 @@ namespace Branono
 		
 		public void ScheduleLocalNotification(int paramNotificationId, string paramTitle, string paramMessage, string paramUtm, double paramTimestamp, int paramRecurrence)
 		{
-			notificationFunctions.Call("sendLocalNotification", new object[]{paramMessage, paramTimestamp.ToString(), paramTitle, paramUtm, paramRecurrence, paramNotificationId});
+			notificationFunctions.Call("sendLocalNotification", new object[]{paramMessage, paramTimestamp.ToString(CultureInfo.InvariantCulture), paramTitle, paramUtm, paramRecurrence, paramNotificationId});
 		}
 		
 		public void ScheduleBadgeNumberUpdate(int paramNotificationId, int paramValue, double paramTimestamp, int paramRecurrence)

@@ -54,10 +54,12 @@ namespace Branono
             if (data != null)
             {
                 _jsonData = JSONObject.Parse (data);
-            } else
+            }
+            if (data == null || _jsonData == null)
             {
-				// A missing file still leaves an empty, usable JsonData, but Load returns false.
+				// A missing or unreadable file still leaves an empty, usable JsonData, but Load returns false.
 				_jsonData = new JSONObject();
+				result = false;
             }
 			// Returns true only when the file was read and parsed into a non-null object.
 			return result && _jsonData != null;

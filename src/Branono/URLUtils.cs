@@ -34,8 +34,8 @@ namespace Branono
 				{
 					string[] curParamArray = paramArray[p].Split(new char[1]{'='});
 					// Values are kept as written, with no URL decoding, and any text after a
-					// second '=' is dropped.
-					result.Add (curParamArray[0], curParamArray[1]);
+					// second '=' is dropped. A parameter without '=' has an empty value.
+					result.Add (curParamArray[0], curParamArray.Length > 1 ? curParamArray[1] : string.Empty);
 				}
 			}
 

@@ -331,6 +331,7 @@ namespace Branono.Services
             string responseString = result as string;
             if (responseString == null)
             {
+                this.isRequestInProgress = false;
                 return;
             }
 
@@ -340,6 +341,7 @@ namespace Branono.Services
             
             if (response == null)
             {
+                this.isRequestInProgress = false;
                 return;
             }
 
@@ -358,6 +360,8 @@ namespace Branono.Services
         public void OnErrorH(string error)
         {
             Debug.Log(string.Format("Cloud Service Error :{0}", error));
+            // The request stays at the front of the queue and is sent again.
+            this.isRequestInProgress = false;
         }
     }
 }

@@ -46,12 +46,17 @@ namespace Branono.Utils
 			
 			FileStream fileStream = new FileStream (fullPath, FileMode.Open);
 			BinaryReader reader = new BinaryReader (fileStream);
-			// The prefix is the byte count written by SaveBinary, and only that many bytes are
-			// read.
-			int size = reader.ReadInt32();
-			byte[] bytes = reader.ReadBytes( size);
-			reader.Close();
-			return bytes;
+			try
+			{
+				// The prefix is the byte count written by SaveBinary, and only that many bytes are
+				// read.
+				int size = reader.ReadInt32();
+				return reader.ReadBytes( size);
+			}
+			finally
+			{
+				reader.Close();
+			}
         }
 		
 		public static bool Save(string fullPath, string data)
