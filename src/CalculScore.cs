@@ -29,6 +29,6 @@ public class CalculScore : MonoBehaviour
 
 	public int getScore ()
 	{
-		return score;
+		return oldScore;
 	}
 }

@@ -51,7 +51,7 @@ public class FBAppRequestCommand : EventCommand
         else
         {
             // RequestFriends runs from the login callback whatever the login result is.
-            dispatcher.Dispatch(FBEvent.LOGIN, new FacebookLoginData("publish_actions", loginResult =>
+            dispatcher.Dispatch(FBEvent.LOGIN, new FacebookLoginData("user_friends", loginResult =>
             {
                 RequestFriends();
             }));

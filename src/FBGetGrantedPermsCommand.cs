@@ -25,8 +25,8 @@ public class FBGetGrantedPermsCommand : EventCommand
             JSONObject jsonObject = JSONObject.Parse(result.Text);
 
             // The flags are only ever set to true here; if a permission is declined, a flag
-            // already set stays set.
-            foreach(JSONValue val in jsonObject.GetArray("data"))
+            // already set stays set. An error body has no "data" and sets nothing.
+            foreach(JSONValue val in jsonObject.GetArray("data") ?? new JSONArray())
             {
                 if(val.Obj.GetString("status") == "granted")
                 {

@@ -42,8 +42,9 @@ public class FBGetMeCommand : EventCommand, IHttpServiceDelegate {
 		string s = (string)result;
 		JSONArray ranking = JSONArray.Parse (s);
 		// Only the first ranking entry is used; for example, server 120 and local 80 set the best
-		// score to 120, while server 50 and local 80 send the local score.
-		if (double.Parse(ranking [0].Obj.GetString ("score")) >= user.BestScore)
+		// score to 120, while server 50 and local 80 send the local score. With no entry on the
+		// server, the local score is sent.
+		if (ranking.Length > 0 && double.Parse(ranking [0].Obj.GetString ("score")) >= user.BestScore)
 			user.BestScore = int.Parse(ranking [0].Obj.GetString ("score"));
 		else
 			dispatcher.Dispatch (RankingEvent.SEND_BEST_SCORE);

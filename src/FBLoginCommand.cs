@@ -39,6 +39,10 @@ public class FBLoginCommand : EventCommand
 		{
 			facebook.Login(loginData);
 		}
+		else // Otherwise initialize first, then login
+		{
+			facebook.Init(new FacebookInitData(() => facebook.Login(loginData)));
+		}
 	}
 
 	private void onLoginCallback(FBResult result)

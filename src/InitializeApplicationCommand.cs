@@ -76,6 +76,8 @@ public class InitializeApplicationCommand : EventCommand, IHttpServiceDelegate {
     }
 
     public void OnErrorH(string error) {
+        // Without the remote config, the application starts on its default settings
+        OnSuccessH("[]");
     }
 
     #endregion

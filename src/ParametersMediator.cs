@@ -31,6 +31,9 @@ public class ParametersMediator : EventMediator {
         view.dispatcher.RemoveListener(FBEvent.LOGIN, onLoggin);
         view.dispatcher.RemoveListener(FBEvent.LOGOUT, onLogout);
 
+        dispatcher.RemoveListener(UserEvent.REFRESH_FBUID, getFbuidCallback);
+        dispatcher.RemoveListener(FBEvent.LOGGIN_ERROR, loginError);
+
         view.Remove();
     }
 

@@ -39,7 +39,7 @@ public class ParseRankingResultCommand: EventCommand
 				rankingLib.Add(itemRanking.GetString("uid"), new RankingVO (string.Empty, string.Empty, itemRanking.GetString("score")));
 			}
 		}
-		userRequest += "]";
+		userRequest = userRequest.TrimEnd(',') + "]";
 		
 		Dictionary<string, string> parameter = new Dictionary<string, string>() ;
 		parameter.Add("batch", userRequest);		

@@ -104,7 +104,8 @@ public class RankingMediator : EventMediator
 	private void showGlobalTop20(IEvent evt)
 	{
 		globalRanking = (Dictionary<string, RankingVO>)evt.data;
-		buildRanking(globalRanking);
+		if(currentRankingType == "global")
+			buildRanking(globalRanking);
 	}
 	
 	private void showFriendTop20(IEvent evt)

@@ -6,6 +6,7 @@ using System;
 using Branono;
 using Branono.Services;
 using Navigation;
+using Boomlagoon.JSON;
 
 public class ShareMyScoreCommand : EventCommand {
     [Inject]
@@ -19,12 +20,14 @@ public class ShareMyScoreCommand : EventCommand {
         if (!user.AlreadyAskedPerms && !user.GrantPublishActions) {
             user.AlreadyAskedPerms = true;
             ServiceLocator.Instance.Facebook.IsLoggedIn = false;
-            FacebookLoginData data = new FacebookLoginData("publish_actions", loginResult => onLoginCallback());
+            FacebookLoginData data = new FacebookLoginData("publish_actions", loginResult => onLoginCallback(loginResult));
             dispatcher.Dispatch(FBEvent.LOGIN, data);
         }     
     }
     
-    private void onLoginCallback() {
+    private void onLoginCallback(FBResult loginResult) {
+        // A cancelled or refused login grants nothing and shares nothing
+        if (string.IsNullOrEmpty(loginResult.Text) || !JSONObject.Parse(loginResult.Text).GetBoolean("is_logged_in")) return;
         user.GrantPublishActions = true;
         share();
     }

@@ -61,7 +61,8 @@ public class User : IUser
 		JSONObject beatFriend = null;
 		double topscore = 0;
 		
-		foreach(JSONValue jsonFriend in friends)
+		// No friends list loaded (not logged in) means no friend beaten
+		foreach(JSONValue jsonFriend in friends ?? new JSONArray())
 		{
 			JSONObject friend = jsonFriend.Obj;
 			if(friend.ContainsKey("score") && friend.GetNumber("score") < BestScore && topscore <= friend.GetNumber("score") && friend.GetNumber("score") > 0)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text;
+using System.Threading.Tasks;
 using Boomlagoon.JSON;
 using Branono.Services;
 using Facebook;
@@ -104,8 +105,9 @@ namespace Tests
 		[Fact]
 		public void LoginSetsTheAccountFetchesItsDataAndAnnouncesIt()
 		{
-			using (Game game = new Game())
+			using (Game game = new Game(boot: false))
 			{
+				game.Boot(frames: false); // the login comes before the start-up config and Facebook's start
 				IUser user = game.Get<IUser>();
 				user.BestScore = 7; // the logged-out profile's
 				List<object> loggedIn = Listen(game, FBEvent.IS_LOGGED_IN), bestScore = Listen(game, UserEvent.REFRESH_BEST_SCORE);
@@ -160,6 +162,13 @@ namespace Tests
 				game.Dispatch(FBEvent.GET_ME);
 				Assert.Equal(12, user.BestScore);
 				Assert.Equal(1, Server.BackendServer.Requests.Count(r => r.StartsWith("POST /appcenter/ranking")));
+
+				// A server with no entry for the player: the local best score is sent.
+				List<object> sends = Listen(game, RankingEvent.SEND_BEST_SCORE);
+				Task<string> search = LibraryTests.Listen();
+				game.Dispatch(FBEvent.GET_ME);
+				Assert.StartsWith("GET /appcenter/ranking/GET?search=100001&in=uid", search.Result);
+				Assert.Single(sends);
 				Assert.Empty(EngineHost.Exceptions);
 			}
 		}
@@ -251,6 +260,14 @@ namespace Tests
 				output = game.Output.ToString();
 				Assert.Equal(2, output.Split('\n').Count(l => l.StartsWith("Facebook login")));
 				Assert.Equal(2, output.Split('\n').Count(l => l.Contains(":reach")));
+
+				// Publish rights refused at the login: nothing is granted and nothing is shared.
+				user.GrantPublishActions = user.AlreadyAskedPerms = false;
+				game.Main.context.injectionBinder.Bind<IFacebookAdapter>().To(new ScriptedFacebook { LoginText = "{\"is_logged_in\":false}" });
+				List<object> posts = Listen(game, FBEvent.OG);
+				game.Dispatch(UserEvent.SHARE_MY_SCORE);
+				Assert.False(user.GrantPublishActions);
+				Assert.Empty(posts);
 				Assert.Empty(EngineHost.Exceptions);
 			}
 		}
@@ -258,8 +275,9 @@ namespace Tests
 		[Fact]
 		public void AppRequestGoesToFriendsThenInvitableFriendsAtMostFifty()
 		{
-			using (Game game = LoggedIn())
+			using (Game game = new Game())
 			{
+				game.Dispatch(FBEvent.LOGIN, new FacebookLoginData("publish_actions", null)); // the invite asks for user_friends
 				game.Dispatch(FBEvent.APP_REQUEST, new FacebookAppRequestData("Play with me", OGActionType.Send, null, null, title: "Invite"));
 				Assert.Contains("Facebook app request \"Invite\" to 100002, 100003, 100004, inv-1, inv-2: Play with me", game.Output.ToString());
 

@@ -43,11 +43,12 @@ namespace Tests
 				Boot();
 		}
 
-		// Scene 0, then frames until nothing is pending.
-		public void Boot()
+		// Scene 0, then (unless told not to) frames until nothing is pending.
+		public void Boot(bool frames = true)
 		{
 			Main = Player.SceneZero.Build();
-			EngineHost.RunUntilIdle();
+			if (frames)
+				EngineHost.RunUntilIdle();
 		}
 
 		// Stops the player and starts it again on the same data folder.

@@ -284,6 +284,7 @@ namespace Tests
 				seen.Add(label.text);
 			}
 			Assert.Equal(new[] { "3", "7", "7" }, seen);
+			Assert.Equal(7, label.GetComponent<CalculScore>().getScore()); // the best height, not the current 5
 
 			// Killed at 5, the character is lifted past 7 by then: the label stays.
 			Hit(hero, spike);

@@ -167,6 +167,12 @@ namespace Tests
 				Assert.Equal((1, 2, 2), (user.LastScore, user.BestScore, user.NotationCount));
 				Assert.True(Branono.ServiceLocator.Instance.MoPub.InterstitialReady);
 				Assert.True(Tracked(50000));
+
+				// Logged in, the friends list not read yet: a best score still shows its screen.
+				game.Click("BtnContinue");
+				user.Fbuid = "100001";
+				Play(game, 3);
+				Assert.Equal("BestScoreView", game.View);
 			}
 		}
 

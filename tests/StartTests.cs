@@ -29,6 +29,14 @@ namespace Tests
 				Assert.Equal("RankingView", game.BottomPopup);
 				Assert.Contains(Server.BackendServer.Requests, r => r.StartsWith("GET /appcenter/ranking/GET"));
 				Assert.Empty(UnityEngine.EngineHost.Exceptions);
+
+				// The config request fails: the game starts on its own settings all the same.
+				game.Output.GetStringBuilder().Clear();
+				NavigationConfig.Instance.IosAppID = null;
+				Config.Instance.AppCenterUrl = "127.0.0.1:" + Game.FreePort();
+				game.Restart();
+				Assert.Contains("MoPub banner quatelio-android-phone-banner at BottomCenter", game.Output.ToString());
+				Assert.Equal("100001", game.Get<IUser>().Fbuid); // Facebook started, its session back
 			}
 		}
 	}

@@ -61,7 +61,7 @@ namespace Facebook
 	internal static class Graph
 	{
 		private static readonly JsonSerializerOptions Output = new JsonSerializerOptions { Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping };
-		private static readonly JsonDocumentOptions Input = new JsonDocumentOptions { AllowTrailingCommas = true };
+
 		private static int lastId = 0;
 
 		public static string ToJson(JsonNode node)
@@ -206,7 +206,7 @@ namespace Facebook
 			JsonArray requests;
 			try
 			{
-				requests = JsonNode.Parse(batch, null, Input).AsArray();
+				requests = JsonNode.Parse(batch).AsArray();
 			}
 			catch (Exception)
 			{
