@@ -88,13 +88,13 @@ public class Quatelio : MonoBehaviour {
 	}
 
 	IEnumerator DeplacementCamera(float target, float speed = 0.11f){
-		bool temp = false;
+		bool endGameInvoked = false;
 		while(transform.position.y < target){
 			transform.position = Vector3.MoveTowards(transform.position,new Vector3(transform.position.x,target,transform.position.z),speed);
-			// The temp flag makes sure EndGame is scheduled only once, when the character is
+			// The endGameInvoked flag makes sure EndGame is scheduled only once, when the character is
 			// within 3 units of the target, even though the loop keeps running until it arrives.
-			if(transform.position.y > target - 3f && !temp){
-				temp = true;
+			if(transform.position.y > target - 3f && !endGameInvoked){
+				endGameInvoked = true;
 				Invoke("EndGame",1.0f);
 			}
 			yield return new WaitForFixedUpdate();

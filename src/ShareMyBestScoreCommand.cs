@@ -10,18 +10,18 @@ public class ShareMyBestScoreCommand : EventCommand {
     [Inject]
     public IUser user { get; set; }
     private int scoreToShare;
-    private bool ogType;
+    private bool isExplicit;
     
     public override void Execute() {
 		Debug.Log("ShareMyBestScoreCommand :: execute.");
-        ogType = (bool)evt.data;
+        isExplicit = (bool)evt.data;
 
         scoreToShare = user.BestScore; 
         if (user.GrantPublishActions && user.Fbuid != string.Empty) {
             share();
         } else {
 
-            if (ogType) {
+            if (isExplicit) {
                 FacebookLoginData data = new FacebookLoginData("public_profile,user_friends,publish_actions", loginResult => onLoginCallback());
                 dispatcher.Dispatch(FBEvent.LOGIN, data);
             }
@@ -35,7 +35,7 @@ public class ShareMyBestScoreCommand : EventCommand {
     private void share() {
 		string message = ServiceLocator.Instance.Localization.Get("My new highscore is %highscore%. Can you beat it?");
         message = message.Replace("%highscore%", user.BestScore.ToString());
-        FacebookOpenGraphData data = new FacebookOpenGraphData(message, string.Empty, NavigationConfig.Instance.BestScoreOpenGraphURL, NavigationConfig.Instance.OpenGraphLinkUrl, FB.UserId, FBSettings.AppId, NavigationConfig.Instance.FacebookNamespace, "reach", "highscore", Main.Language, ogType, null, null);
+        FacebookOpenGraphData data = new FacebookOpenGraphData(message, string.Empty, NavigationConfig.Instance.BestScoreOpenGraphURL, NavigationConfig.Instance.OpenGraphLinkUrl, FB.UserId, FBSettings.AppId, NavigationConfig.Instance.FacebookNamespace, "reach", "highscore", Main.Language, isExplicit, null, null);
         dispatcher.Dispatch(FBEvent.OG, data);
     }
 }

@@ -18,8 +18,8 @@ namespace Branono
 			byte[] keyByte = encoding.GetBytes(key);
 			byte[] contentByte = encoding.GetBytes(content);
 			
-			HMACSHA256 _hmacsha256 = new HMACSHA256(keyByte);
-			return BitConverter.ToString(_hmacsha256.ComputeHash(contentByte)).Replace("-", string.Empty).ToLower();
+			HMACSHA256 hmac = new HMACSHA256(keyByte);
+			return BitConverter.ToString(hmac.ComputeHash(contentByte)).Replace("-", string.Empty).ToLower();
 		}
 	}
 }

@@ -36,25 +36,25 @@ namespace Branono {
         {
             get
             {
-                string tmp = string.Empty;
+                string query = string.Empty;
 
                 if (Parameters != null && Parameters.Count > 0)
                 {
-                    tmp += "?";
+                    query += "?";
 
                     foreach (KeyValuePair<string, string> keyValuePair in Parameters)
                     {
-                        if (tmp != "?")
+                        if (query != "?")
                         {
-                            tmp += "&";
+                            query += "&";
                         }
 
-                        tmp = tmp + keyValuePair.Key + "=" + keyValuePair.Value;
+                        query = query + keyValuePair.Key + "=" + keyValuePair.Value;
                     }
                 }
 
 
-                return url + tmp;
+                return url + query;
             }
 
             set

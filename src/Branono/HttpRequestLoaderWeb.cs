@@ -57,15 +57,15 @@ namespace Branono {
                 headers.Add("Authorization", "Digest " + request.Authorization);
             }
 
-            string tmpProtocol = Regex.Split(Application.absoluteURL, "://")[0];
+            string protocol = Regex.Split(Application.absoluteURL, "://")[0];
 
-            bool isHttpOrHttps = (tmpProtocol == "http" || tmpProtocol == "https");
+            bool isHttpOrHttps = (protocol == "http" || protocol == "https");
 
 
 
             Application.ExternalCall(
                         "httpUnity.send",
-                        isHttpOrHttps ? tmpProtocol + "://" + request.Url : request.Url,
+                        isHttpOrHttps ? protocol + "://" + request.Url : request.Url,
                         request.Method.ToString(),
                         headers,
                         serviceDelegate != null ? serviceDelegate.Name : null,

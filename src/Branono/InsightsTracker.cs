@@ -11,7 +11,7 @@ namespace Branono
     /// </summary>
     public class InsightsTracker : MonoBehaviour
     {
-        private static IInsightsTracker trackers;
+        private static IInsightsTracker tracker;
 
         public InsightsTracker()
         {
@@ -27,9 +27,9 @@ namespace Branono
         {
             object trackerInstance = Activator.CreateInstance(trackerClass);
 
-            trackers = trackerInstance as IInsightsTracker;
-            trackers.WWWCoroutine = this.gameObject.AddComponent<Coroutine>();
-            trackers.Initialize(userID);
+            tracker = trackerInstance as IInsightsTracker;
+            tracker.WWWCoroutine = this.gameObject.AddComponent<Coroutine>();
+            tracker.Initialize(userID);
         }
 
         /// <summary>
@@ -41,14 +41,14 @@ namespace Branono
         /// <param name="timestamp">Timestamp.</param>
         public void TrackEvent(int eventID, JSONObject data = null, int timestamp = -1)
         {
-            if (trackers == null)
+            if (tracker == null)
                 return;
 
-            trackers.TrackEvent(eventID, data, timestamp);
+            tracker.TrackEvent(eventID, data, timestamp);
 
             if (Config.Instance.InsightsSendingDelay == 0)
             {
-                trackers.SendEvent();
+                tracker.SendEvent();
             }
             else
             {
@@ -58,7 +58,7 @@ namespace Branono
 
         private void invokSendEvent()
         {
-            trackers.SendEvent();
+            tracker.SendEvent();
         }
     }
 }

@@ -118,12 +118,12 @@ namespace Branono.Services
 			{
 				if(data.Callback != null)
 				{
-					JSONObject jsonResponse2 = new JSONObject();
-					jsonResponse2["is_logged_in"] = IsLoggedIn;
-					jsonResponse2["user_id"] = UserId;
-					jsonResponse2["access_token"] = AccessToken;
+					JSONObject loginResultJson = new JSONObject();
+					loginResultJson["is_logged_in"] = IsLoggedIn;
+					loginResultJson["user_id"] = UserId;
+					loginResultJson["access_token"] = AccessToken;
 					
-					FBResult result = new FBResult(jsonResponse2.ToString(),null);
+					FBResult result = new FBResult(loginResultJson.ToString(),null);
 					data.Callback(result);
 				}
 			}
@@ -156,7 +156,7 @@ namespace Branono.Services
 			
 			(facebook as FacebookWebAdapter).RemoveFacebookData(jsonResponse);
 			
-			string response2 = null;
+			string responseText = null;
 			string error = null;
 
 			if(jsonResponse.ContainsKey("response"))
@@ -166,7 +166,7 @@ namespace Branono.Services
 				if(r != null)
 				{
 					error = r.GetString("error");
-					response2 = r.ToString();
+					responseText = r.ToString();
 				}
 			}
 
@@ -174,7 +174,7 @@ namespace Branono.Services
 			{   
 				if(data.Callback != null)
 				{
-					data.Callback(new FBResult(response2, error));
+					data.Callback(new FBResult(responseText, error));
 				}
 			}
 		}
