@@ -39,8 +39,7 @@ public class FBGetMeCommand : EventCommand, IHttpServiceDelegate {
 
 	public void OnSuccessH(object result)
 	{
-		string s = (string)result;
-		JSONArray ranking = JSONArray.Parse (s);
+		JSONArray ranking = JSONArray.Parse ((string)result);
 		// Only the first ranking entry is used; for example, server 120 and local 80 set the best
 		// score to 120, while server 50 and local 80 send the local score. With no entry on the
 		// server, the local score is sent.

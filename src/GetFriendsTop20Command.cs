@@ -48,9 +48,7 @@ public class GetFriendsTop20Command: EventCommand, IHttpServiceDelegate
 	}
 	
 	public void OnSuccessH(object result) {
-		string resultString = (string)result;
-
-		JSONArray friends = JSONArray.Parse (resultString);
+		JSONArray friends = JSONArray.Parse ((string)result);
 		
 		Debug.Log ("Get Friends Top 20 Success");
 

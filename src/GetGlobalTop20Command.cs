@@ -29,9 +29,7 @@ public class GetGlobalTop20Command: EventCommand, IHttpServiceDelegate
 	}
 	
 	public void OnSuccessH(object result) {
-		string resultString = (string)result;
-
-		JSONArray ranking = JSONArray.Parse (resultString);
+		JSONArray ranking = JSONArray.Parse ((string)result);
 		
 		dispatcher.Dispatch(RankingEvent.PARSE_RANKING_RESULT, new ParseRankingVO(ranking, RankingEvent.REFRESH_GLOBAL_TOP_20));
 	}

@@ -19,7 +19,7 @@ public class GetUserProfileCommand : EventCommand
 	{
 		if (user.Me != null) 
 		{
-			user.Me.Add("score",(double)user.BestScore);
+			user.Me.Add("score",user.BestScore);
 		}
 		dispatcher.Dispatch(UserEvent.REFRESH_USER_PROFILE, user.Me);
 	}

@@ -25,9 +25,7 @@ namespace Branono
         /// <param name="userID">User ID. Leave to "" to let Insights automatically create and maintain a uniqueID for each device.</param>
         public void Initialize(Type trackerClass, string userID = "")
         {
-            object trackerInstance = Activator.CreateInstance(trackerClass);
-
-            tracker = trackerInstance as IInsightsTracker;
+            tracker = Activator.CreateInstance(trackerClass) as IInsightsTracker;
             tracker.WWWCoroutine = this.gameObject.AddComponent<Coroutine>();
             tracker.Initialize(userID);
         }

@@ -72,7 +72,7 @@ namespace Branono
 
 			foreach(KeyValuePair<string, JSONValue> keyValue in data)
 			{
-                lastKey = keyValue.Key.ToString();
+                lastKey = keyValue.Key;
                 if (keyValue.Value.Str != null && keyValue.Value.Str.Equals("autofill"))
                 {
                     switch (lastKey)

@@ -125,8 +125,7 @@ namespace Branono
                 uint stringOffset = this.swap(reader.ReadUInt32());
                 stream.Seek(stringOffset, SeekOrigin.Begin);
                 byte[] stringValue = reader.ReadBytes((int)length);
-                string str = Encoding.UTF8.GetString(stringValue);
-                result.Add(str);
+                result.Add(Encoding.UTF8.GetString(stringValue));
             }
 
             return result.ToArray();

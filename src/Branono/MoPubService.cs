@@ -42,8 +42,7 @@ namespace Branono
         
             if (this.manager == null )
             {
-                ALUMoPubDummyManager manager = gameObject.AddComponent<ALUMoPubDummyManager>();
-                this.manager = manager;
+                this.manager = gameObject.AddComponent<ALUMoPubDummyManager>();
             }
         }
 

@@ -59,8 +59,7 @@ namespace Branono.Services
                 userData = service.UserData.UserData.JsonData.ToString();
             }
 
-            string method = "push";
-            ICloudRequest request = createRequestWithMethod(service, method);
+            ICloudRequest request = createRequestWithMethod(service, "push");
             AppCenterVariables variables = new AppCenterVariables();
 
             variables["userData"] = userData;
@@ -78,8 +77,7 @@ namespace Branono.Services
 
         public static ICloudRequest createPullRequest(ICloudService service, PullRequestCallback callback)
         {
-            string method = "pull";
-            ICloudRequest request = createRequestWithMethod(service, method);
+            ICloudRequest request = createRequestWithMethod(service, "pull");
             AppCenterVariables variables = new AppCenterVariables();
             
             request.Method = "POST";

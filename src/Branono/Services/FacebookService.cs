@@ -123,8 +123,7 @@ namespace Branono.Services
 					loginResultJson["user_id"] = UserId;
 					loginResultJson["access_token"] = AccessToken;
 					
-					FBResult result = new FBResult(loginResultJson.ToString(),null);
-					data.Callback(result);
+					data.Callback(new FBResult(loginResultJson.ToString(),null));
 				}
 			}
 		}
