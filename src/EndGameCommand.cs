@@ -56,7 +56,7 @@ public class EndGameCommand : EventCommand
 		} 
 		else 
 		{
-			ServiceLocator.Instance.Insights.TrackEvent(50000, InsightsGameplayDatasBuilder.Build(user.LastScore));
+			ServiceLocator.Instance.Insights.TrackEvent(InsightsEID.END_PLAY, InsightsGameplayDatasBuilder.Build(user.LastScore));
 		}
 		dispatcher.Dispatch(NavigationEvent.CHANGE_VIEW, nextView);
 	}

@@ -20,7 +20,7 @@ public class StartGameCommand : EventCommand
 	public override void Execute()
 	{
 		Debug.Log ("==> Start Game <==");
-		ServiceLocator.Instance.Insights.TrackEvent(user.BestScore == 0 ? 30001 : 45000);
+		ServiceLocator.Instance.Insights.TrackEvent(user.BestScore == 0 ? 30001 : InsightsEID.START_PLAY);
 		Resources.UnloadUnusedAssets();
 
 		if (user.InterParts == NavigationConfig.Instance.CountPartsToShowInter) 
